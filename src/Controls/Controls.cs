@@ -136,17 +136,17 @@ namespace Colosseum.Controls
         /// </summary>
         public void Play()
         {
-            SendMessage("Play", SendMessageOptions.DontRequireReceiver);
+            SendMessage("PlayBackend", SendMessageOptions.DontRequireReceiver);
         }
 
         public void Pause()
         {
-            SendMessage("Pause", SendMessageOptions.DontRequireReceiver);
+            SendMessage("PauseBackend", SendMessageOptions.DontRequireReceiver);
         }
 
         public void Stop()
         {
-            SendMessage("Stop", SendMessageOptions.DontRequireReceiver);
+            SendMessage("StopBackend", SendMessageOptions.DontRequireReceiver);
         }
     }
 }

@@ -22,7 +22,7 @@ public class Receiver : MonoBehaviour
     void StopBackend() => Got.Add("StopBackend");
 }
 
-public class JobTests
+public class SceneScriptTests
 {
     static string Logged(Action action)
     {
